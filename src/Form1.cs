@@ -36,6 +36,18 @@ namespace PSoC1term
         {
             InitializeComponent();
 
+            // Mono never raises DataReceived on Linux, so a timer polls the port instead.
+            if (null != Type.GetType("Mono.Runtime"))
+            {
+                Timer timerReceive = new Timer(components);
+                timerReceive.Tick += delegate
+                {
+                    if (true == serialPort.IsOpen && 0 < serialPort.BytesToRead)
+                        serialPort_DataReceived(serialPort, null);
+                };
+                timerReceive.Enabled = true;
+            }
+
             labelConnectStatus.Text = "Disconnected";
             textBoxTerm.Enabled     = false;
             textBoxTermR.Enabled    = false;
