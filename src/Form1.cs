@@ -14,7 +14,7 @@ namespace PSoC1term
         /// Path chosen in the file dialog; the Write button is only enabled after it is set.
         /// </summary>
         private static string fname = null;
-        private static StreamReader sw = null;
+        private static StreamReader sr = null;
         /// <summary>
         /// Number of blocks sent per write and the progress bar maximum: 0xD7 is 215 blocks, 0x1CF
         /// is 463.
@@ -72,9 +72,9 @@ namespace PSoC1term
             // make Add throw.
             SortedList<int, string> portNames = new SortedList<int, string>();
 
-            ManagementClass t = new ManagementClass("Win32_PnPEntity");
+            ManagementClass pnpEntity = new ManagementClass("Win32_PnPEntity");
 
-            foreach (ManagementObject obj in t.GetInstances())
+            foreach (ManagementObject obj in pnpEntity.GetInstances())
             {
                 string desc = (string)obj.GetPropertyValue("Name");
                 if (null != desc)
@@ -317,10 +317,10 @@ namespace PSoC1term
                 }
             }
 
-            sw = new StreamReader(fname);
+            sr = new StreamReader(fname);
 
             /* skip dummy line */
-            sw.ReadLine();
+            sr.ReadLine();
 
             progressBarWrite.Maximum = LastBlock;
             labelConnectStatus.Text  = "Writing";
@@ -333,7 +333,7 @@ namespace PSoC1term
                 buf = "S";
                 serialPort.Write(buf);
 
-                string s = sw.ReadLine().ToLower();
+                string s = sr.ReadLine().ToLower();
 
                 // Takes hex pairs at positions 1, 3, ... 135, skipping the first character of the
                 // line: 68 bytes per block.
@@ -362,7 +362,7 @@ namespace PSoC1term
 
             }
 
-            sw.Close();
+            sr.Close();
 
             // Resets the port to the terminal rate before closing it, so the next open without
             // serialOpen uses that rate.
