@@ -88,8 +88,7 @@ namespace PSoC1term
                         // 1.
                         if (1 < i)
                         {
-                            string str;
-                            str = desc.Substring(i);
+                            string str = desc.Substring(i);
 
                             str = str.Replace("(COM", "");
                             str = str.Replace(")", "");
@@ -243,8 +242,6 @@ namespace PSoC1term
 
         private void buttonWrite_Click(object sender, EventArgs e)
         {
-            string buf;
-
             // A terminal session is ended first so the port can be reopened at the write rate.
             if (true == buttonTerm.Enabled)
             {
@@ -330,8 +327,7 @@ namespace PSoC1term
             {
                 progressBarWrite.Value = i;
 
-                buf = "S";
-                serialPort.Write(buf);
+                serialPort.Write("S");
 
                 string s = sr.ReadLine().ToLower();
 
@@ -344,8 +340,7 @@ namespace PSoC1term
                     serialPort.Write(byte1, 0, 1);
                 }
 
-                buf = "F";
-                serialPort.Write(buf);
+                serialPort.Write("F");
 
 				try
 				{
@@ -496,7 +491,7 @@ namespace PSoC1term
 
                 textBoxTerm.AppendText(s2 + " ");
 
-                byte[] byte1 = new byte[2];
+                byte[] byte1 = new byte[1];
                 byte1[0] = (byte)i;
 
                 serialPort.Write(byte1, 0, 1);
