@@ -512,7 +512,7 @@ namespace PSoC1term
 
         private void textBoxTermBinarySend_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
                 buttonTermBinarySend_Click(sender, e);
         }
 
