@@ -229,7 +229,7 @@ namespace PSoC1term
 
         private void buttonOpenFile_Click(object sender, EventArgs e)
         {
-            openFileDialog.Filter = "Intex Hex(*.hex)|*.hex|All files(*.*)|*.*";
+            openFileDialog.Filter = "Intel Hex(*.hex)|*.hex|All files(*.*)|*.*";
 
             if (DialogResult.OK != openFileDialog.ShowDialog())
                 return;
