@@ -265,12 +265,14 @@ namespace PSoC1term
 
             serialOpen(comboBoxBaudWrite.SelectedItem.ToString());
 
+            // Blocks are sent only after a full handshake on an open port.
+            bool fGood = false;
+
             if (true == serialPort.IsOpen)
             {
                 fWriting = true;
 
                 int n;
-                bool fGood;
                 // ReadTimeout is 1000 ms, so each ReadByte waits up to one second.
                 try
                 {
@@ -323,13 +325,22 @@ namespace PSoC1term
             labelConnectStatus.Text  = "Writing";
 
             // Block loop: "S", 68 data bytes, "F", then two reply bytes.
-            for (int i = 1; i <= LastBlock; i++)
+            for (int i = 1; true == fGood && i <= LastBlock; i++)
             {
                 progressBarWrite.Value = i;
 
+                string s = sr.ReadLine();
+
+                // A missing or short line stops the write before its block is begun.
+                if (null == s || s.Length < 2 * 0x44 + 1)
+                {
+                    MessageBox.Show("Failed to download. The HEX file has no full line for block " + i + ".");
+                    break;
+                }
+
                 serialPort.Write("S");
 
-                string s = sr.ReadLine().ToLower();
+                s = s.ToLower();
 
                 // Takes hex pairs at positions 1, 3, ... 135, skipping the first character of the
                 // line: 68 bytes per block.

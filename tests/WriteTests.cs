@@ -100,6 +100,39 @@ namespace PSoC1term.Tests
         }
 
         [Fact]
+        public void ShortHexFileStopsTheWrite()
+        {
+            using (Session s = new Session())
+            {
+                s.StartBoard("COM3", "record.txt");
+                s.Open();
+                string[] lines = ChooseHexFile(s, 10);
+
+                s.Get<Button>("buttonWrite").PerformClick();
+
+                Assert.Contains(s.Messages, m => m.StartsWith("Failed to download."));
+                Assert.Equal(Blocks(lines, 10), File.ReadAllLines(Path.Combine(s.Folder, "record.txt")));
+                Assert.Equal("Disconnected", s.Get<Label>("labelConnectStatus").Text);
+            }
+        }
+
+        [Fact]
+        public void PortThatCannotOpenSendsNoBlock()
+        {
+            using (Session s = new Session())
+            {
+                s.Link("COM3", "/nowhere");
+                s.Open();
+                ChooseHexFile(s, 215);
+
+                s.Get<Button>("buttonWrite").PerformClick();
+
+                Assert.Contains(s.Messages, m => m.Contains("No such file"));
+                Assert.Equal("Disconnected", s.Get<Label>("labelConnectStatus").Text);
+            }
+        }
+
+        [Fact]
         public void WriteClosesAnOpenTerminalFirst()
         {
             using (Session s = new Session())
