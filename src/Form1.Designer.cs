@@ -153,6 +153,7 @@ namespace PSoC1term
             this.textBoxTerm.Size = new System.Drawing.Size(181, 117);
             this.textBoxTerm.TabIndex = 10;
             this.textBoxTerm.KeyUp += new System.Windows.Forms.KeyEventHandler(this.textBoxTerm_KeyUp);
+            this.textBoxTerm.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBoxTerm_KeyPress);
             // 
             // comboBoxCOMport
             // 

@@ -31,6 +31,10 @@ namespace PSoC1term
         /// terminal opens.
         /// </summary>
         private static int nb = 0;
+        /// <summary>
+        /// Keys typed in Sending whose release has not yet sent the box's last character.
+        /// </summary>
+        private static int nTyped = 0;
 
         public Form1()
         {
@@ -435,11 +439,21 @@ namespace PSoC1term
             }
         }
 
+        private void textBoxTerm_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // Enter and printable keys type a character; Shift, arrows and Backspace do not.
+            if ('\r' == e.KeyChar || false == char.IsControl(e.KeyChar))
+                nTyped++;
+        }
+
         private void textBoxTerm_KeyUp(object sender, KeyEventArgs e)
         {
-            // Sends only the last character of the box on each key release.
-            if (0 < textBoxTerm.Text.Length)
+            // Sends only the last character of the box on the release of a key that typed one.
+            if (0 < nTyped && 0 < textBoxTerm.Text.Length)
+            {
+                nTyped--;
                 serialPort.Write(textBoxTerm.Text.Substring(textBoxTerm.Text.Length - 1, 1));
+            }
         }
 
         private void comboBoxCOMport_SelectedIndexChanged(object sender, EventArgs e)

@@ -92,12 +92,29 @@ namespace PSoC1term.Tests
             }
         }
 
-        /// <summary>Types one character in a box as a user would: the text, then the key's release.</summary>
+        /// <summary>
+        /// Types one character in a box as a user would: the key's press, the text ('\b' takes the
+        /// last character away), then the key's release.
+        /// </summary>
         public static void Type(TextBox box, char c)
         {
-            box.AppendText(c.ToString());
-            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(box, new object[] { new KeyEventArgs((Keys)char.ToUpper(c)) });
+            Raise(box, "OnKeyPress", new KeyPressEventArgs(c));
+            if ('\b' == c)
+                box.Text = box.Text.Substring(0, box.Text.Length - 1);
+            else
+                box.AppendText(c.ToString());
+            Release(box, '\b' == c ? Keys.Back : (Keys)char.ToUpper(c));
+        }
+
+        /// <summary>Releases a key in a box; alone, as for Shift, it types nothing.</summary>
+        public static void Release(TextBox box, Keys key)
+        {
+            Raise(box, "OnKeyUp", new KeyEventArgs(key));
+        }
+
+        private static void Raise(TextBox box, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
         }
 
         private void AnswerDialogs()

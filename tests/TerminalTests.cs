@@ -28,6 +28,12 @@ namespace PSoC1term.Tests
                 Session.Type(sending, 'i');
                 s.WaitFor(() => Greeting + "hi" == receiving.Text);
 
+                // Shift and Backspace type no character, so they send none.
+                Session.Release(sending, Keys.ShiftKey);
+                Session.Type(sending, '\b');
+                Session.Type(sending, '!');
+                s.WaitFor(() => Greeting + "hi!" == receiving.Text);
+
                 s.Get<Button>("buttonTerm").PerformClick();
                 Assert.Equal("Disconnected", s.Get<Label>("labelConnectStatus").Text);
                 s.WaitFor(() => s.BoardSaid("closed"));
