@@ -386,14 +386,14 @@ namespace PSoC1term
         }
 
         /// <summary>
-        /// DataReceived runs on a worker thread, so the call is marshalled to the UI thread before
-        /// touching the text boxes.
+        /// DataReceived runs on a worker thread, so the call is posted to the UI thread before
+        /// touching the text boxes; waiting for it there would hang a Close on the UI thread.
         /// </summary>
         private void ReceiveByte(byte[] buf, int n)
         {
             if (InvokeRequired)
             {
-                this.Invoke(new Action<byte[], int>(ReceiveByte), new object[] { buf, n });
+                this.BeginInvoke(new Action<byte[], int>(ReceiveByte), new object[] { buf, n });
                 return;
             }
 
