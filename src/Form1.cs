@@ -252,9 +252,11 @@ namespace PSoC1term
                 serialPort.Close();
 
                 textBoxTerm.Enabled = false;
+                textBoxTermR.Enabled = false;
                 buttonTerm.Text = "Term Open";
                 labelConnectStatus.Text = "Disconnected";
                 buttonTermBinarySend.Enabled = false;
+                textBoxTermBinarySend.Enabled = false;
             }
             
             if (true == radioButton27443.Checked)
