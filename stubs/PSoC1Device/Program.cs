@@ -18,7 +18,7 @@ namespace PSoC1Device
     {
         const uint IN_CLOSE_WRITE = 0x08, IN_CLOSE_NOWRITE = 0x10, IN_OPEN = 0x20;
         const short POLLIN = 0x01;
-        const int O_RDONLY = 0, O_NOCTTY = 0x100, O_NONBLOCK = 0x800, TCIFLUSH = 0;
+        const int TCIFLUSH = 0;
 
         [StructLayout(LayoutKind.Sequential)]
         struct PollFd
@@ -40,10 +40,6 @@ namespace PSoC1Device
         static extern uint cfgetospeed(byte[] termios);
         [DllImport("libc")]
         static extern int tcflush(int fd, int queue);
-        [DllImport("libc")]
-        static extern int open(string path, int flags);
-        [DllImport("libc")]
-        static extern int close(int fd);
         [DllImport("libc")]
         static extern IntPtr read(int fd, byte[] buf, IntPtr count);
         [DllImport("libc")]
@@ -97,7 +93,6 @@ namespace PSoC1Device
             tcgetattr(slave, termios);
             cfmakeraw(termios);
             tcsetattr(slave, 0, termios);
-            close(slave);
             slavePath = Encoding.ASCII.GetString(name, 0, Array.IndexOf(name, (byte)0));
 
             File.Delete(args[0]);
@@ -107,8 +102,6 @@ namespace PSoC1Device
             inotify_add_watch(inotify, slavePath, IN_OPEN | IN_CLOSE_WRITE | IN_CLOSE_NOWRITE);
             Console.WriteLine(args[0] + " -> " + slavePath);
 
-            // Opens and closes of the slave by this program itself, to be passed over.
-            int selfOpens = 0, selfCloses = 0;
             int opens = 0;
             PollFd[] fds = new PollFd[2];
             byte[] buf = new byte[4096];
@@ -128,26 +121,16 @@ namespace PSoC1Device
                         uint mask = BitConverter.ToUInt32(buf, i + 4);
                         if (0 != (mask & IN_OPEN))
                         {
-                            if (0 < selfOpens)
-                                selfOpens--;
-                            else if (1 == ++opens)
+                            if (1 == ++opens)
                                 Reset(inotify);
-                        }
-                        else if (0 != (mask & IN_CLOSE_NOWRITE) && 0 < selfCloses)
-                        {
-                            selfCloses--;
                         }
                         else if (0 == --opens)
                         {
                             Console.WriteLine("closed");
-                            // Drops what either side has not read: the port's own input through
-                            // a short open of the slave, which is passed over above.
+                            // Drops what either side has not read, through the slave that this
+                            // program keeps open, so that its own opens raise no events.
                             tcflush(master, TCIFLUSH);
-                            selfOpens++;
-                            selfCloses++;
-                            int fd = open(slavePath, O_RDONLY | O_NOCTTY | O_NONBLOCK);
-                            tcflush(fd, TCIFLUSH);
-                            close(fd);
+                            tcflush(slave, TCIFLUSH);
                         }
                     }
                     continue;
@@ -158,11 +141,6 @@ namespace PSoC1Device
                     int n = (int)read(master, buf, (IntPtr)buf.Length);
                     for (int i = 0; i < n; i++)
                         Receive(buf[i]);
-                }
-                else if (0 < opens && 0 != fds[1].revents)
-                {
-                    // Hung up: the close event is on its way.
-                    Thread.Sleep(10);
                 }
             }
         }
